@@ -4,11 +4,11 @@ using LitJson;
 public class UIClothLoad : MonoBehaviour {
 
 	public void Awake(){
+		Init();
 	}
 
 	/// <summary>
-	/// ngui_grid and ngui_ui_grid are static and set only here; the call to Init is not in the
-	/// shown code, so ReUIPosition and DeleteLoadedPicObj fail on null until it has run.
+	/// ngui_grid and ngui_ui_grid are static and set only here, from Awake.
 	/// </summary>
 	private void Init(){
 		ngui_grid = GameObject.Find("UIGrid");
@@ -61,6 +61,7 @@ public class UIClothLoad : MonoBehaviour {
 		_uipInfo.mod_id = _info.mod_id;
 		_uipInfo.ui_url = _info.ui_url;
 		_uipInfo.mod_url = _info.mod_url;
+		UIEventListener.Get(item).onClick = ModelManage.Instance.LoadClothModel;
 
 		ngui_ui_grid.repositionNow = true;
 	}
@@ -101,6 +102,8 @@ public class UIClothLoad : MonoBehaviour {
 	public void UILoadPic(string json){
 		// Expected picture count set first; loading starts with index 0, later indices are
 		// requested elsewhere.
+		HumanUserControlInfo.clothInfo = JsonMapper.ToObject<System.Collections.Generic.List<ClothModelMapPicInfo>>(json);
+		ScrollEvent.isSend = true;
 		UIManager.receivePicCount = HumanUserControlInfo.clothInfo.Count;
 		curIndex = 0;
 		StartLoadPic (curIndex);

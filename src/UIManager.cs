@@ -90,6 +90,8 @@ public class UIManager : MonoBehaviour
     {
         // Throws if "UI_Panel" or its "ClothSizeInfo" child is missing, since Find returns null.
         ClothSizeInfo = GameObject.Find("UI_Panel").transform.Find("ClothSizeInfo").gameObject;
+        canshu_body = GameObject.Find("Window_body").transform.Find("canshu_body").gameObject;
+        uiStateHash.Add("bodychangeUI", canshu_body.transform.parent.gameObject);
 
         InitTieShi();
         uiStateHash.Add("ClothSizeInfo", ClothSizeInfo);
@@ -337,6 +339,20 @@ public class UIManager : MonoBehaviour
         SetUserCloth();
     }
     /// <summary>
+    /// 显示解析后的身体参数：每个有"body"标签的部位，然后是尺码建议
+    /// </summary>
+    public static void ShowUserInfo()
+    {
+        foreach (string key in bodyInfoDic.Keys)
+        {
+            if (bodyUserInfoDic.ContainsKey("body" + key))
+            {
+                SetUserInfo("body", key);
+            }
+        }
+        SetUserInfo();
+    }
+    /// <summary>
     /// 推荐衣服
     /// </summary>
     private static void SetUserCloth()
@@ -428,6 +444,7 @@ public class UIManager : MonoBehaviour
         {
             uiObj.SetActive(true);
         }
+        RecieveRegistryBodyInfo();
     }
 
     private static void BackMobile()
@@ -459,6 +476,7 @@ public class UIManager : MonoBehaviour
             return;
         }
         AnalysisBodyInfo(strInfo);
+        ShowUserInfo();
         SetBodyVlaue();
     }
     public static void RecieveBodyInfo()
@@ -471,9 +489,10 @@ public class UIManager : MonoBehaviour
             return;
         }
         AnalysisBodyInfo(strInfo);
+        ShowUserInfo();
         SetBodyVlaue();
     }
-    private static void AnalysisBodyInfo(string strInfo)
+    public static void AnalysisBodyInfo(string strInfo)
     {
 
         // Always a new, empty instance, so the Count check below is always true. The map is
@@ -567,7 +586,7 @@ public class UIManager : MonoBehaviour
     public static bool IsClickSenec()
     {
         if ((CameraOrbit.curControl == CameraOrbit.CONTROL.SCENE)
-            && (CameraOrbit.curMouse == CameraOrbit.MOUSE.BUTTON0))
+            && (CameraOrbit.curMouse == CameraOrbit.CONTROLMOUSE.ONE))
         {
             return true;
         }

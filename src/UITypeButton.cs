@@ -60,7 +60,7 @@ public class UITypeButton : MonoBehaviour
 
         if (null != obj)
         {
-            BtnFunc(obj.name);
+            UIManager.UIFunc(obj);
         }
         else
         {
