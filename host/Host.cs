@@ -197,7 +197,7 @@ public static class Host
 
 	static void BuildRunway()
 	{
-		Vector3[] points = { new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 3f), new Vector3(2f, 0f, 3f), new Vector3(0f, 0f, 0f) };
+		Vector3[] points = { new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 3f), new Vector3(2f, 0f, 3f), new Vector3(2f, 0f, 0f) };
 		Transform[] paths = new Transform[points.Length];
 		for (int i = 0; i < points.Length; i++)
 		{

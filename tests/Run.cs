@@ -13,9 +13,12 @@ static class Run
 	static StringWriter output;
 
 	/// <summary>A new start of the app, as a new process would have it, then the commands.</summary>
-	public static string Start(params string[] commands)
+	public static string Start(params string[] commands) { return StartServedFrom(Web, commands); }
+
+	/// <summary>The same with the shop's server in another folder.</summary>
+	public static string StartServedFrom(string web, params string[] commands)
 	{
-		Environment.SetEnvironmentVariable("WWW_ROOT", Web);
+		Environment.SetEnvironmentVariable("WWW_ROOT", web);
 		HumanUserControlInfo.clothCount = 0;
 		HumanUserControlInfo.info = new HumanInfo();
 		SendScript.clothType = new ClothType();
