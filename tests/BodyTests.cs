@@ -169,15 +169,15 @@ public class BodyTests
 	public void TheSliderMapsAMeasurementToItsPositionAndMinusOneToTheStart()
 	{
 		Run.Start();
-		UISetBodySlider chest = Run.Find("xiongwei/Slider").GetComponent<UISetBodySlider>();
-		chest.InitVlua(94.6f);
-		Assert.Equal(0.75f, chest.uislider.value, 3);
-		Assert.Equal("94.6", chest.uil.text);
-		chest.InitVlua(86f * 0.8f);
-		Assert.Equal(0f, chest.uislider.value, 3);
-		chest.InitVlua(-1);
-		Assert.Equal(0.5f, chest.uislider.value, 3);
-		Assert.Equal("86", chest.uil.text);
+		UISetBodySlider waist = Run.Find("yaowei/Slider").GetComponent<UISetBodySlider>();
+		waist.InitVlua(74.8f);
+		Assert.Equal(0.75f, waist.uislider.value, 3);
+		Assert.Equal("74.8", waist.uil.text);
+		waist.InitVlua(68f * 0.8f);
+		Assert.Equal(0f, waist.uislider.value, 3);
+		waist.InitVlua(-1);
+		Assert.Equal(0.5f, waist.uislider.value, 3);
+		Assert.Equal("68", waist.uil.text);
 	}
 
 	[Fact]
@@ -185,13 +185,13 @@ public class BodyTests
 	{
 		Run.Start("wait 1");
 		ShowContent2();
-		// part, bone, scale x at slider 0, at slider 1: the bounds 0.8..1.2 plus the part's offsets
+		// part, bone, scale x at slider 0, at slider 1: the part's bounds plus its offsets
 		object[][] parts = {
-			new object[] { "jiankuan", "Bip001 L Clavicle", 0.93f, 0.85f },
-			new object[] { "xiongwei", "Bone013", 0.8f, 1.25f },
-			new object[] { "tunwei", "Bip02 R hip", 0.7f, 1.28f },
-			new object[] { "datui", "Bip02 R Thigh", 0.8f, 2.0f },
-			new object[] { "tuichang", "Bip02 L Calf", 0.85f, 1.05f },
+			new object[] { "jiankuan", "Bip001 L Clavicle", 0.93f, 1.19f },
+			new object[] { "xiongwei", "Bone013", 1f, 1.25f },
+			new object[] { "tunwei", "Bip02 R hip", 0.7f, 1.24f },
+			new object[] { "datui", "Bip02 R Thigh", 1f, 2f },
+			new object[] { "tuichang", "Bip02 L Calf", 0.95f, 1.15f },
 		};
 		foreach (object[] p in parts)
 		{
@@ -210,12 +210,12 @@ public class BodyTests
 		ShowContent2();
 		Run.Commands("slide jiankuan/Slider 1", "slide bichang/Slider 1");
 		Vector3 arm = Run.Bone("Bip001 L UpperArm").localScale;
-		Assert.Equal(0.85f, arm.x, 3);
-		Assert.Equal(0.9f, arm.z, 3);
+		Assert.Equal(1.19f, arm.x, 3);
+		Assert.Equal(1.3f, arm.z, 3);
 		Run.Commands("slide jiankuan/Slider 0");
 		Vector3 shoulder = Run.Bone("Bip001 R Clavicle").localScale;
 		Assert.Equal(0.93f, shoulder.x, 3);
-		Assert.Equal(0.9f, shoulder.z, 3);
+		Assert.Equal(1.3f, shoulder.z, 3);
 	}
 
 	[Fact]
