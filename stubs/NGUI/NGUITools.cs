@@ -3,7 +3,7 @@ using UnityEngine;
 
 public static class NGUITools {
 	public static GameObject AddChild (GameObject parent, GameObject prefab) {
-		GameObject go = Object.Instantiate(prefab);
+		GameObject go = (GameObject)Object.Instantiate(prefab);
 		Transform t = go.transform;
 		t.parent = parent.transform;
 		t.localPosition = Vector3.zero;

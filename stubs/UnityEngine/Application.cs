@@ -24,7 +24,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.Out.WriteLine(message); }
-		public static void LogWarning(object message) { Console.Out.WriteLine("WARNING: " + message); }
 		public static void LogError(object message) { Console.Out.WriteLine("ERROR: " + message); }
 	}
 
@@ -50,7 +49,6 @@ namespace UnityEngine
 			return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
 		}
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
 	}
 
 	public static class Resources

@@ -56,14 +56,6 @@ namespace UnityEngine
 					return (T)c;
 			return null;
 		}
-		public T[] GetComponents<T>() where T : Component
-		{
-			List<T> list = new List<T>();
-			foreach (Component c in components)
-				if (c is T && !c.destroyed)
-					list.Add((T)c);
-			return list.ToArray();
-		}
 		/// <summary>Active objects only, this object first, depth first.</summary>
 		public T[] GetComponentsInChildren<T>() where T : Object
 		{
@@ -135,7 +127,6 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-		public T[] GetComponents<T>() where T : Component { return gameObject.GetComponents<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Object { return gameObject.GetComponentsInChildren<T>(); }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
@@ -178,7 +169,6 @@ namespace UnityEngine
 			Player.Step(c);
 			return c;
 		}
-		public void StopAllCoroutines() { Player.coroutines.RemoveAll(c => c.owner == this); }
 		public static void print(object message) { Debug.Log(message); }
 		internal override Component Copy()
 		{

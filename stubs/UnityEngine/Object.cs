@@ -24,7 +24,6 @@ namespace UnityEngine
 
 		/// <summary>Destroyed at the end of the frame.</summary>
 		public static void Destroy(Object obj) { Player.destroyQueue.Add(obj); }
-		public static void Destroy(Object obj, float delay) { Destroy(obj); }
 		public static void DestroyImmediate(Object obj) { Player.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object obj)
 		{
@@ -38,7 +37,6 @@ namespace UnityEngine
 			GameObject copy = Player.Clone(c != null ? c.gameObject : (GameObject)original);
 			return c != null ? copy.components[c.gameObject.components.IndexOf(c)] : copy;
 		}
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
 		public static T FindObjectOfType<T>() where T : Object
 		{

@@ -78,8 +78,5 @@ namespace UnityEngine
 		public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
 	}
 
-	public class AsyncOperation
-	{
-		public bool isDone;
-	}
+	public class AsyncOperation { }
 }

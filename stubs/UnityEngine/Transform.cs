@@ -17,8 +17,6 @@ namespace UnityEngine
 		public Quaternion localRotation { get { return rotation; } set { rotation = value; } }
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 position
 		{
 			get { return parentValue == null ? localPosition : parentValue.position + localPosition; }
@@ -54,7 +52,6 @@ namespace UnityEngine
 			Quaternion q = Quaternion.AngleAxis(angle, axis);
 			rotation = relativeTo == Space.World ? q * rotation : rotation * q;
 		}
-		public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
 
 		/// <summary>A direct child by name, or a path "a/b" down from here.</summary>
 		public Transform Find(string path)

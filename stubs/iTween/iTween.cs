@@ -120,7 +120,7 @@ public class iTween : MonoBehaviour {
 			for (int i = 0; i < pathArg.Length; i++) {
 				points[i] = pathArg[i].position;
 				if (i > 0) {
-					lengths[i - 1] = Vector3.Distance(points[i - 1], points[i]);
+					lengths[i - 1] = (points[i] - points[i - 1]).magnitude;
 					pathLength += lengths[i - 1];
 				}
 			}
