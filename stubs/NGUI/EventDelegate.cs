@@ -42,14 +42,15 @@ public class EventDelegate {
 		parameters = new Parameter[method == null ? 0 : method.GetParameters().Length];
 	}
 
-	// Calls the method with the parameters' values (null for an unset one); a destroyed target is skipped.
+	// Calls the method with the parameters' values (null for an unset one), through the engine, which logs
+	// what it throws; a destroyed target is skipped.
 	public void Execute () {
 		if (method == null || target == null)
 			return;
 		object[] args = new object[parameters.Length];
 		for (int i = 0; i < parameters.Length; i++)
 			args[i] = parameters[i] == null ? null : parameters[i].value;
-		method.Invoke(target, args);
+		Player.Call(target, method, args);
 	}
 
 	public static void Execute (List<EventDelegate> list) {
