@@ -118,7 +118,7 @@ public static class Host
 
 		GameObject functions = Make("FunctionPanel", null);
 		functions.AddComponent<UITypeButton>();
-		Label("Labelcount", Make("liulan", functions));
+		Label("Labelcount", Make("liulan", functions)).text = "0";
 		Make("titai", functions);
 		Make("tixing", functions);
 		Make("tuo", functions);
@@ -129,7 +129,10 @@ public static class Host
 		Make("save", canshu);
 		GameObject content1 = Make("Content1", canshu);
 		GameObject content2 = Make("Content2", canshu);
-		content2.AddComponent<UIBodyCanshuBtn>();
+		UIBodyCanshuBtn content2Btn = content2.AddComponent<UIBodyCanshuBtn>();
+		// The bar with the second page's button: its click shows Content2 and hides the bar.
+		GameObject tab2 = Make("Tab2", Make("Tabs", canshu));
+		UIEventListener.Get(tab2).onClick = go => content2Btn.ShowBodyInfo(go, content2);
 		foreach (string part in content1Rows)
 			Row(part, content1);
 		foreach (string part in content2Rows)
@@ -354,9 +357,18 @@ public static class Host
 		sb.Append(go.activeSelf ? " active" : " inactive");
 		sb.Append(" pos ").Append(Vec(t.position));
 		sb.Append(" scale ").Append(Vec(t.localScale));
+		string rotation = Vec(t.eulerAngles);
+		if (rotation != Vec(Vector3.zero))
+			sb.Append(" rotation ").Append(rotation);
 		UILabel label = go.GetComponent<UILabel>();
 		if (label != null)
 			sb.Append(" label \"").Append(label.text).Append('"');
+		UISprite sprite = go.GetComponent<UISprite>();
+		if (sprite != null)
+			sb.Append(" fill ").Append(F(sprite.fillAmount));
+		SkinnedCloth cloth = go.GetComponent<SkinnedCloth>();
+		if (cloth != null)
+			sb.Append(cloth.enabled ? " cloth enabled" : " cloth disabled").Append(" acceleration ").Append(Vec(cloth.randomAcceleration));
 		Renderer renderer = go.GetComponent<Renderer>();
 		if (renderer != null && renderer.material != null)
 		{

@@ -32,8 +32,7 @@ public class BodyTests
 	// Content2 hides itself a second after start; the body panel's second tab shows it again.
 	static void ShowContent2()
 	{
-		Run.Commands("wait 0.5");
-		Run.Find("canshu_body").transform.Find("Content2").gameObject.SetActive(true);
+		Run.Commands("wait 0.5", "click Tab2");
 	}
 
 	[Fact]
@@ -154,13 +153,12 @@ public class BodyTests
 	[Fact]
 	public void ShowBodyInfoShowsTheContentAndHidesTheButtonsParent()
 	{
-		Run.Start("wait 1");
-		GameObject content1 = Run.Find("Content1");
-		GameObject content2 = content1.transform.parent.Find("Content2").gameObject;
-		content2.SetActive(false);
-		content2.GetComponent<UIBodyCanshuBtn>().ShowBodyInfo(Run.Find("Content1/shengao"), content2);
-		Assert.True(content2.activeSelf);
-		Assert.False(content1.activeSelf);
+		Run.Start("wait 1.5");
+		Transform canshu = Run.Find("canshu_body").transform;
+		Assert.False(canshu.Find("Content2").gameObject.activeSelf);
+		Run.Commands("click Tab2");
+		Assert.True(canshu.Find("Content2").gameObject.activeSelf);
+		Assert.False(canshu.Find("Tabs").gameObject.activeSelf);
 	}
 
 	// ---- rules ----
