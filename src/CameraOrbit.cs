@@ -549,8 +549,8 @@ public class CameraOrbit : MonoBehaviour
 	/// </summary>
 	void WindowsNearCheck()
 	{
-		// This runs only in the Windows editor, so a Windows player never changes CurNear here.
-		if (Application.platform == RuntimePlatform.WindowsEditor ) 
+		// Runs in the Windows editor and player, as OnGUI's platform check does.
+		if (Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.WindowsPlayer)
 		{
 			if(null == _uiCamera)
 				return;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// 该类用来为服装和身体添加适应脚本
@@ -7,6 +8,8 @@ using System.Collections.Generic;
 public class ModelManage : MonoBehaviour {
 
 	private SkinnedCloth skinCloth;
+	//等待停止随机加速度的布料，先加的在前
+	private Queue<SkinnedCloth> shakingCloths = new Queue<SkinnedCloth>();
 	//身体参考点名字和顺序
 	static Dictionary<string,int> bt;
 
@@ -219,9 +222,10 @@ public class ModelManage : MonoBehaviour {
 	private void ChangeBodyByPostionName(UISetBodySlider uibslider,float _value){
 
 		string postionName = uibslider.gameObject.transform.parent.name;
-		// Only logs; a missing key still throws KeyNotFoundException on the next lookup.
+		// A part with no recorded bones is logged and left as it is.
 		if (!HumanUserControlInfo.recordBonePos.ContainsKey (postionName)) {
 			Debug.LogError(postionName+"不存在");
+			return;
 		}
 		var tempList = HumanUserControlInfo.recordBonePos [postionName];
 		if (tempList.Count == 0) {
@@ -334,8 +338,7 @@ public class ModelManage : MonoBehaviour {
 	public void AddSkinnedCloth(GameObject clothSkin){
 		if(null == clothSkin)
 			return;
-		// Each enabled cloth becomes skinCloth in turn, so only the last one keeps the pending
-		// Invoke target; the earlier ones keep their random acceleration.
+		// Each enabled cloth becomes skinCloth in turn, and each is queued for its own reset.
 		SkinnedCloth[] scArr = clothSkin.GetComponentsInChildren<SkinnedCloth>();
 		for(int i = 0; i <scArr.Length; i++){
 			if(!scArr[i].enabled)
@@ -360,10 +363,14 @@ public class ModelManage : MonoBehaviour {
 			return;
 		}
 		// Random acceleration lasts 4 seconds, then FalseSkinnedCloth zeroes it.
+		shakingCloths.Enqueue(skinCloth);
 		Invoke("FalseSkinnedCloth", 4.0f);
 	}
 	private void FalseSkinnedCloth(){
-		skinCloth.randomAcceleration = Vector3.zero;
+		SkinnedCloth sc = shakingCloths.Dequeue();
+		// A cloth taken off within the 4 seconds is already destroyed.
+		if(null != sc)
+			sc.randomAcceleration = Vector3.zero;
 	}
 	
 	/// <summary>
@@ -397,10 +404,11 @@ public class ModelManage : MonoBehaviour {
 	/// <param name="bodyValue">Body value.默认为0</param>
 	public void SetHumanBodyShape(string bodyPosName,string bodyValue){
 
-		// float.Parse throws on non-numeric text and uses the current culture's decimal separator.
-		float bodyPosValue = float.Parse (bodyValue);
+		// float.Parse throws on non-numeric text; decimals come with a point, whatever the culture.
+		float bodyPosValue = float.Parse (bodyValue, CultureInfo.InvariantCulture);
 		if (!HumanUserControlInfo.recordBonePos.ContainsKey (bodyPosName)) {
 			Debug.LogError(bodyPosName+"不存在");
+			return;
 		}
 		List<Transform> tempList = HumanUserControlInfo.recordBonePos [bodyPosName];
 		if (tempList.Count == 0) {
@@ -455,7 +463,7 @@ public class ModelManage : MonoBehaviour {
 	/// <param name="bodyName">Body name.</param>
 	/// <param name="bodyValue">Body value.</param>
 	public float SetHumanBodyShapeDAZ(string bodyName,string bodyValue){
-		float bodyPosValue = float.Parse (bodyValue);
+		float bodyPosValue = float.Parse (bodyValue, CultureInfo.InvariantCulture);
 		HumanBodySize hbs = HumanUserControlInfo.bodyDefaultPosValue [bodyName];
 		float tempValue = BodyscaleValue (bodyName, bodyPosValue);
 		// Normalises the scale to a 0-100 slider percentage; e.g. scale 1.1 with min 0.9 and max

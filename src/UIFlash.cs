@@ -47,11 +47,11 @@ public class UIFlash : MonoBehaviour {
 	}
 	//停止状态
 	void StopState(){
-		// Cancels pending timers and tweens so a re-Init restarts cleanly; iTween.Stop() stops
-		// every tween in the scene, not just this one.
+		// Cancels this flash's pending timers, tween and sweep count so a re-Init restarts cleanly.
 		this.CancelInvoke ("PlayFlash");
 		this.CancelInvoke ("StartMove");
-		iTween.Stop ();
+		iTween.Stop (gameObject);
+		curTime = 1;
 		this.uiFlashBG.SetActive (false);
 		this.transform.localPosition = startVect;
 	}
@@ -72,7 +72,7 @@ public class UIFlash : MonoBehaviour {
 	}
 	//Itween值变化
 	void ItweenValueTo(float needTime){
-		// Sweeps x from startVect.x to endVect.x; y and z are forced to 0 while moving.
+		// Sweeps x from startVect.x to endVect.x; y and z stay at startVect's.
 		iTween.ValueTo(gameObject,iTween.Hash("from",startVect.x,"to",endVect.x,"time",needTime
 		                                      ,"easetype",iTween.EaseType.linear,
 		                                      "onupdate","OnupdateMove",
@@ -80,7 +80,7 @@ public class UIFlash : MonoBehaviour {
 	}
 	//变化过程中
 	void OnupdateMove(float _value){
-		this.transform.localPosition = new Vector3(_value,0,0);
+		this.transform.localPosition = new Vector3(_value,startVect.y,startVect.z);
 	}
 	//变化完成
 	void OncompleteMove(){

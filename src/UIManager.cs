@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using LitJson;
 using System.Text;
+using System.Globalization;
 
 /// <summary>
 /// 所有的UI的类和UI控制的方法，和HTML交互的方法
@@ -305,8 +306,8 @@ public class UIManager : MonoBehaviour
     {
         UILabel curlc = null, lc = null, type;
         double height, weight;
-        height = double.Parse(bodyInfoDic["shengao"]);
-        weight = double.Parse(bodyInfoDic["tizhong"]);
+        height = double.Parse(bodyInfoDic["shengao"], CultureInfo.InvariantCulture);
+        weight = double.Parse(bodyInfoDic["tizhong"], CultureInfo.InvariantCulture);
         string sex = bodyInfoDic["u_sex"];
         if (sex == "女")
         {
@@ -482,9 +483,8 @@ public class UIManager : MonoBehaviour
     public static void RecieveBodyInfo()
     {
         string strInfo = PlayerPrefs.GetString("bodyEditorparam");
-        // GetString returns an empty string, never null, for a missing key. That empty string then
-        // reaches ToObject, which rejects it.
-        if (strInfo == null)
+        // GetString returns an empty string, never null, for a missing key: nothing stored yet.
+        if (string.IsNullOrEmpty(strInfo))
         {
             return;
         }
@@ -547,9 +547,8 @@ public class UIManager : MonoBehaviour
             // Looks the value up again by the row's name, which equals the key because each row
             // was registered under its own name.
             string strValue = bodyInfoDic[tran.name];
-            // float.Parse uses the current culture, so a decimal point may fail under locales that
-            // use a comma.
-            SetBodyParam(tran, float.Parse(strValue));
+            // The page's JSON writes decimals with a point, whatever the device's culture.
+            SetBodyParam(tran, float.Parse(strValue, CultureInfo.InvariantCulture));
         }
 
     }

@@ -273,7 +273,7 @@ public class UserClothsInfo : MonoBehaviour {
 		clothSize.Add ("M", "165/88A");
 		clothSize.Add ("L", "170/92A");
 		clothSize.Add ("XL", "175/96A");
-		clothSize.Add ("XXL", "180/84A");
+		clothSize.Add ("XXL", "180/100A");
 		return clothSize;
 	}
 	/// <summary>

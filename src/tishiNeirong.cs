@@ -132,7 +132,7 @@ public class tishiNeirong : MonoBehaviour {
 			else if (xiongfloat < 84 && xiongfloat >= 80f)
 			{
 				shangyiMa.text = "S";
-				shangyiHao.text = "155";
+				shangyiHao.text = "155/80A";
 				S_SY();
 			}
 
@@ -195,7 +195,7 @@ public class tishiNeirong : MonoBehaviour {
 			else if (xiongfloat < 80)
 			{
 				shangyiMa.text = "S";
-				shangyiHao.text = "155";
+				shangyiHao.text = "155/80A";
 				S_SY();
 			}
 			else if (xiongfloat >= 86 && xiongfloat < 88)
@@ -366,7 +366,7 @@ public class tishiNeirong : MonoBehaviour {
 			{
 				shenCai.text = "苗条身材";
 			}
-			else if(P2 >= 0 && P2 <= 13)
+			else if(P2 >= 0 && P2 < 14)
 			{
 				shenCai.text = "骨感身材";
 			}
@@ -384,7 +384,7 @@ public class tishiNeirong : MonoBehaviour {
 			{
 				shenCai.text = "完美身材";
 			}
-			else if(P2 >= 0 && P2 <= 13)
+			else if(P2 >= 0 && P2 < 14)
 			{
 				shenCai.text = "标准身材";
 			}
@@ -400,7 +400,7 @@ public class tishiNeirong : MonoBehaviour {
 			{
 				shenCai.text = "风韵身材";
 			}
-			else if(P2 >= 0 && P2 <= 13)
+			else if(P2 >= 0 && P2 < 14)
 			{
 				shenCai.text = "富贵身材";
 			}

@@ -125,6 +125,7 @@ public class BodyTests
 	public void RecieveBodyInfoPutsTheEditorValuesOnTheSliders()
 	{
 		Run.Start("wait 1");
+		Assert.Empty(Printed(UIManager.RecieveBodyInfo));
 		PlayerPrefs.SetString("bodyEditorparam", Run.File("body"));
 		string printed = Printed(UIManager.RecieveBodyInfo);
 		Assert.Equal((165f / 160f - 0.8f) / 0.4f, Row("shengao").uislider.value, 3);

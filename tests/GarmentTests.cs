@@ -119,6 +119,9 @@ public class GarmentTests
 		string url = "http://api.shop.example/images/top_a01.png";
 		Run.Start("wait 1", "send 3DRoom mobileWebBgTextrue " + url);
 		Assert.Equal(url, Run.Find("Background").GetComponent<MeshRenderer>().material.mainTexture.name);
+		Run.Commands("send 3DRoom mobileWebBgTextrue http://api.shop.example/images/missing.png");
+		Assert.Equal(url, Run.Find("Background").GetComponent<MeshRenderer>().material.mainTexture.name);
+		Assert.Equal(url, SendScript.bgTexture.name);
 	}
 
 	[Fact]

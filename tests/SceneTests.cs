@@ -80,6 +80,9 @@ public class SceneTests
 
 		Run.Commands("tap 100 500", "release");
 		Assert.True(tip.activeSelf);
+
+		Run.Commands("tap 320 800 2", "release", "send FlashLight Init", "wait 1");
+		Assert.Equal(1.51f, Run.Find("SceneCamera").transform.position.y, 2);
 	}
 
 	[Fact]
@@ -107,5 +110,11 @@ public class SceneTests
 		Assert.Contains("ERROR: 404 Not Found: http://api.shop.example/models/missing", printed);
 		Assert.Null(Run.Find("HumanModel"));
 		Assert.True(Run.Find("pingbi").activeSelf);
+
+		File.Delete(Path.Combine(web, "api.shop.example", "android_mod"));
+		printed = Run.StartServedFrom(web, "prefs humanInfo http://api.shop.example/models/woman", "wait 1");
+		Assert.Contains("ERROR: 404 Not Found: http://api.shop.example/android_mod", printed);
+		Assert.DoesNotContain("LoadHumanOver", printed);
+		Assert.Equal("http://api.shop.example/models/woman", PlayerPrefs.GetString("humanInfo"));
 	}
 }

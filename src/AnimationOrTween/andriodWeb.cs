@@ -95,14 +95,13 @@ public class andriodWeb : MonoBehaviour {
 		WWW www = new WWW(url);
 		yield return www;
 
-		// An error is only logged. Because isDone is true after the yield, the error text still
-		// goes on to be used as the model path.
+		// An error is only logged; its text is never taken as the model path.
 		if (www.error != null) 
 		{
 			Debug.LogError(www.error);
 		}
 
-		if (www.isDone) {
+		if (www.isDone && www.error == null) {
             
 			string humanPath = www.text;
 			print ("模型的下载地址:" + humanPath);
@@ -152,7 +151,7 @@ public class andriodWeb : MonoBehaviour {
 		{
 			Debug.LogError(www.error);
 		}
-		if (www.isDone) {
+		if (www.isDone && www.error == null) {
 			HumanUserControlInfo.info.singleGoodsJson = www.text;
 		}
 	}
@@ -176,7 +175,7 @@ public class andriodWeb : MonoBehaviour {
 			Debug.LogError(www.error);
 		}
     
-		if (www.isDone) {
+		if (www.isDone && www.error == null) {
 			StartCoroutine(LoadMainTextureObject(www.text));			//  渲染背景
 		}
 	}
@@ -185,10 +184,9 @@ public class andriodWeb : MonoBehaviour {
 	{
 		WWW bundle = new WWW(path);
         yield return bundle;
-        // The texture is read before isDone is checked, and it is applied even when the request
-        // has failed.
+        // A failed request leaves the background and the cached texture as they were.
         Texture2D curPic = bundle.texture;
-        if(bundle.isDone)
+        if(bundle.isDone && bundle.error == null)
         {
 			SendScript.bgTexture = curPic;
 			 AddCutOutShader(clothBg,curPic);

@@ -67,6 +67,17 @@ public class iTween : MonoBehaviour {
 		}
 	}
 
+	// Stops the tweens running on one object.
+	public static void Stop (GameObject target) {
+		foreach (Component c in target.components.ToArray()) {
+			iTween tween = c as iTween;
+			if (tween != null) {
+				tween.done = true;
+				Destroy(tween);
+			}
+		}
+	}
+
 	// Editor gizmos: nothing to draw here.
 	public static void DrawLine (Transform[] path, Color color) {
 	}
