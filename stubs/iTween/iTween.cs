@@ -59,14 +59,6 @@ public class iTween : MonoBehaviour {
 		tween.onUpdate = (string)args["onupdate"];
 	}
 
-	// Stops every running tween.
-	public static void Stop () {
-		foreach (iTween tween in FindObjectsOfType<iTween>()) {
-			tween.done = true;
-			Destroy(tween);
-		}
-	}
-
 	// Stops the tweens running on one object.
 	public static void Stop (GameObject target) {
 		foreach (Component c in target.components.ToArray()) {
