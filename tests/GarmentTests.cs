@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Jobs 8-13, 17, 19 and 20 of JOBS.md: browsing and trying on garments.
+// Browsing and trying on garments.
 public class GarmentTests
 {
 	const string Models = "http://api.shop.example/models/";
