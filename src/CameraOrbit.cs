@@ -147,7 +147,7 @@ public class CameraOrbit : MonoBehaviour
 	{
 		// Without a scene camera nothing is set up, and Apply returns every frame because the
 		// bones stay null.
-		if ((bool)!sceneCamera)
+		if (!sceneCamera)
 		{
 			return;
 		}

@@ -318,8 +318,6 @@ public class ModelManage : MonoBehaviour {
 			if(HumanHip.instance.hipBoneDic.ContainsKey(objName)){
 				Transform hipBone = HumanHip.instance.hipBoneDic[objName];
 
-				// tempPos is computed but never read.
-				Vector3 tempPos = t.localPosition - hipBone.localPosition;
 				t.position = hipBone.position;
 				t.rotation = hipBone.rotation;
 				t.localScale = hipBone.localScale;

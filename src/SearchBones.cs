@@ -72,9 +72,7 @@ public class SearchBones : MonoBehaviour {
 			Debug.LogError(boneName + "未找到!!");
 		}
 		// Still dereferences go when the log above fires, so a missing object throws.
-		Transform transform = go.transform;
-		
-		return transform;
+		return go.transform;
 	}
 	
 }

@@ -31,9 +31,7 @@ public class TshowNew : MonoBehaviour {
 
 		//性别切换后重来获取骨骼
 		var hiphead = this.GetComponent<HumanHip> ();
-		var hipArr = this.GetComponentsInChildren<Transform> ();
-		// Bones are re-read because a gender switch replaces the skeleton; hipArr is not read
-		// afterwards.
+		// Bones are re-read because a gender switch replaces the skeleton.
 		hiphead.ReSetBody ();
 
 		SendScript.TShowGameStart ();

@@ -49,7 +49,7 @@ public class UISetBodySlider : MonoBehaviour
         uil.text = curVlaue.ToString();
         // Registers the parent row under its own name. This Awake must run after UIManager.Awake
         // clears bodyPosDic.
-        UIManager.AddbodyPosDic(base.transform.parent.name, base.transform.parent);
+        UIManager.AddbodyPosDic(transform.parent.name, transform.parent);
         ChangeCurValue();
 
     }

@@ -87,22 +87,13 @@ public class tishiNeirong : MonoBehaviour {
 		XTLabel.text = xiaotui.text + "cm";
 
 //----------------------------------------------------------
-		string xiong =	xiongwei.text;
 		// float.Parse throws on empty or non-numeric text. An exception here stops the whole
 		// click, so no sizes or body type get written.
-		xiongfloat =  float.Parse(xiong);
-
-		string yao        =     yaowei.text;
-		yaofloat =  float.Parse(yao);
-
-		string gao        =     shengao.text;
-		shengaofloat =  float.Parse(gao);
-
-		string tui        =     tuichang.text;
-		float tuifloat    =  float.Parse(tui);
-
-		string tun        =     Tunwei.text;
-		Tunfloat     =  float.Parse(tun);
+		xiongfloat =  float.Parse(xiongwei.text);
+		yaofloat =  float.Parse(yaowei.text);
+		shengaofloat =  float.Parse(shengao.text);
+		float tuifloat    =  float.Parse(tuichang.text);
+		Tunfloat     =  float.Parse(Tunwei.text);
 //---------------------------建议尺码的判断-------------------------
 			XWGB  =  shengaofloat * 0.545f;
 			P1    = xiongfloat - XWGB;       //差值估算                      是否在-5-5或是是否为0

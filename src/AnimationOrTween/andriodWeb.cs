@@ -199,8 +199,7 @@ public class andriodWeb : MonoBehaviour {
 	/// existing texture but still changes its shader.
 	/// </summary>
 	public void AddCutOutShader( GameObject obj ,Texture text){				//  修改shader
-        Shader curshader; 
-        curshader = Shader.Find("Unlit/Transparent Cutout"); 
+        Shader curshader = Shader.Find("Unlit/Transparent Cutout"); 
 		 SkinnedMeshRenderer[] renderer = obj.GetComponentsInChildren<SkinnedMeshRenderer>();                      //  替换贴图
          for (int i = 0; i < renderer.Length; i++)
          {
