@@ -17,10 +17,7 @@ public class TshowNew : MonoBehaviour {
 		this.transform.position = Vector3.zero;
 
 		//重置身体
-		transform.rotation = new Quaternion()
-		{
-			eulerAngles = Vector3.zero
-		};
+		transform.rotation = Quaternion.identity;
 		anima = this.GetComponent<Animation> ();
 		//播放动画----首次弹框
 		SetPlayAnimatinon ();

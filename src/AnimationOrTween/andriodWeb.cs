@@ -31,7 +31,7 @@ public class andriodWeb : MonoBehaviour {
 	/// </summary>
 	void InitDate()
 	{
-		HumanUserControlInfo.humanName = "HumanModel";          //  设置人物模型的名字
+		HumanUserControlInfo.humanName = goods_name.userType;          //  设置人物模型的名字
 		if(HumanUserControlInfo.humanObj == null)               //  选择模型的方式
 		{
 			Manage.instance.IsLoadAssets(true);

@@ -67,7 +67,6 @@ namespace UnityEngine
 				double ey = Math.Atan2(m02, m22), ez = Math.Atan2(m10, m11);
 				return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
 			}
-			set { this = Euler(value); }
 		}
 		static float Degrees(double rad)
 		{
