@@ -27,12 +27,12 @@ public class ModelManage : MonoBehaviour {
 
 	private Vector3 curHumanBodyScale = Vector3.one;
 	private void Awake(){
-		InitDate ();
+		InitData ();
 		if(null == instance)
 			instance = this;
 	}
 
-	private void InitDate(){
+	private void InitData(){
 		clothedType.Clear();
 	}
 
@@ -80,7 +80,7 @@ public class ModelManage : MonoBehaviour {
 		}
 		AddCutOutShader (obj);
 	}
-	public void AddCutOutShader(GameObject obj,Texture text){
+	public void AddCutOutShader(GameObject obj,Texture texture){
 		Shader shader = null;
 		// Objects named like goods_name.userType keep their own shaders.
 		if (goods_name.userType.Equals (obj.name)) {
@@ -98,11 +98,11 @@ public class ModelManage : MonoBehaviour {
 				// Reading .material creates a per-renderer material instance, so other objects
 				// sharing the source material are not changed.
 				skinnedArr [i].material.shader = shader;
-				skinnedArr [i].material.mainTexture = text;
+				skinnedArr [i].material.mainTexture = texture;
 			}
 			for (int i = 0; i < meshArr.Length; i++) {
 				meshArr [i].material.shader = shader;
-				meshArr [i].material.mainTexture = text;
+				meshArr [i].material.mainTexture = texture;
 			}
 			return;
 		}

@@ -22,14 +22,14 @@ public class andriodWeb : MonoBehaviour {
 
 	void Awake()
 	{
-		InitDate();
+		InitData();
 	}
 	
 	/// <summary>
 	/// The model is downloaded only when no human object exists yet. Otherwise the existing one is
 	/// reset and reused.
 	/// </summary>
-	void InitDate()
+	void InitData()
 	{
 		HumanUserControlInfo.humanName = goods_name.userType;          //  设置人物模型的名字
 		if(HumanUserControlInfo.humanObj == null)               //  选择模型的方式
@@ -37,7 +37,7 @@ public class andriodWeb : MonoBehaviour {
 			Manage.instance.IsLoadAssets(true);
 			// Both downloads run as parallel coroutines, so their order of completion is not
 			// fixed.
-			StartCoroutine(AskVision("http://api.shop.example/mod_version"));           //  服装版本
+			StartCoroutine(AskVersion("http://api.shop.example/mod_version"));           //  服装版本
             StartCoroutine(HumanModel("http://api.shop.example/android_mod"));				              //  人物模型
 		}
 		else if(HumanUserControlInfo.humanObj != null)
@@ -56,11 +56,11 @@ public class andriodWeb : MonoBehaviour {
 			   AddCutOutShader(clothBg,SendScript.bgTexture);
 			}
 		else{
-			    StartCoroutine(downLoadsingleGood("http://api.shop.example/unity/shop/background"));
+			    StartCoroutine(downLoadBackground("http://api.shop.example/unity/shop/background"));
 		}
 	}
 
-	IEnumerator AskVision(string url){                        //  下载 版本
+	IEnumerator AskVersion(string url){                        //  下载 版本
 
 
 		WWW www = new WWW(url);
@@ -70,11 +70,11 @@ public class andriodWeb : MonoBehaviour {
 		 // and that reads as 0 if nothing was ever stored.
 		 if (www.isDone && www.error == null) 
 		 {
-			string vision = www.text;
-            bool op = int.TryParse (vision, out mm); 
+			string version = www.text;
+            bool op = int.TryParse (version, out mm); 
             if (op) {
             
-					PlayerPrefs.SetInt("vision",int.Parse(vision));
+					PlayerPrefs.SetInt("vision",int.Parse(version));
 				} 
 			else {                                                     // 如果没有的话把上一回的数据取出来取不到就是零
 			
@@ -165,7 +165,7 @@ public class andriodWeb : MonoBehaviour {
 	}
 
 	//安卓下载的是字符串用这个
-	IEnumerator downLoadsingleGood(string url)							//   下载 详情背景  网络连接
+	IEnumerator downLoadBackground(string url)							//   下载 详情背景  网络连接
 	{
 		WWW www = new WWW(url);
     	yield return www;
@@ -198,7 +198,7 @@ public class andriodWeb : MonoBehaviour {
 	/// Switches every material under obj to the cutout shader. A null texture keeps each material's
 	/// existing texture but still changes its shader.
 	/// </summary>
-	public void AddCutOutShader( GameObject obj ,Texture text){				//  修改shader
+	public void AddCutOutShader( GameObject obj ,Texture texture){				//  修改shader
         Shader curshader = Shader.Find("Unlit/Transparent Cutout"); 
 		 SkinnedMeshRenderer[] renderer = obj.GetComponentsInChildren<SkinnedMeshRenderer>();                      //  替换贴图
          for (int i = 0; i < renderer.Length; i++)
@@ -207,19 +207,19 @@ public class andriodWeb : MonoBehaviour {
              // untouched.
              for (int j = 0; j < renderer[i].materials.Length; j++)
              {
-				 if(text!=null)
-                     renderer[i].materials[j].mainTexture = text;
+				 if(texture!=null)
+                     renderer[i].materials[j].mainTexture = texture;
                  renderer[i].materials[j].shader = curshader;
              }
          }
-         MeshRenderer[] renderer_1 = obj.GetComponentsInChildren<MeshRenderer>();                                //  替换贴图
-         for (int i = 0; i < renderer_1.Length; i++)
+         MeshRenderer[] meshRenderer = obj.GetComponentsInChildren<MeshRenderer>();                                //  替换贴图
+         for (int i = 0; i < meshRenderer.Length; i++)
          {
-             for (int j = 0; j < renderer_1[i].materials.Length; j++)
+             for (int j = 0; j < meshRenderer[i].materials.Length; j++)
              {
-				 if(text!=null)
-                     renderer_1[i].materials[j].mainTexture = text;
-                 renderer_1[i].materials[j].shader = curshader;
+				 if(texture!=null)
+                     meshRenderer[i].materials[j].mainTexture = texture;
+                 meshRenderer[i].materials[j].shader = curshader;
              }
          }
 	}
