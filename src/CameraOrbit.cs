@@ -179,12 +179,12 @@ public class CameraOrbit : MonoBehaviour
 		
 		cameraState = CAMERASTATE.FAR;
 	}
-	private enum DRAGDICRECT
+	private enum DRAGDIRECT
 	{
 		UP=0,
 		DOWN=1
 	}
-	private DRAGDICRECT dragDic = DRAGDICRECT.DOWN;
+	private DRAGDIRECT dragDirect = DRAGDIRECT.DOWN;
 
 	/// <summary>
 	/// 初始化骨骼
@@ -217,13 +217,13 @@ public class CameraOrbit : MonoBehaviour
 			// A zero drag keeps the previous direction.
 			if(_increment <0)
 			{
-				dragDic=DRAGDICRECT.UP;
+				dragDirect=DRAGDIRECT.UP;
 			}
 			else if(_increment >0 )
 			{
-				dragDic=DRAGDICRECT.DOWN;
+				dragDirect=DRAGDIRECT.DOWN;
 			}
-			NearContrl(_increment);
+			NearControl(_increment);
 		}
 
 	}
@@ -231,7 +231,7 @@ public class CameraOrbit : MonoBehaviour
 	{
 		//windows 还是 unityEditor
 		if (Application.platform == RuntimePlatform.WindowsEditor|| Application.platform == RuntimePlatform.WindowsPlayer) {
-			WindosOrEditorControl();
+			WindowsOrEditorControl();
 		}
 		//移动平台
 		else if(Application.platform == RuntimePlatform.Android||Application.platform == RuntimePlatform.IPhonePlayer)
@@ -243,13 +243,13 @@ public class CameraOrbit : MonoBehaviour
 	/// <summary>
 	/// windows、editorPlatform
 	/// </summary>
-	void WindosOrEditorControl()
+	void WindowsOrEditorControl()
 	{
 		Event _event = Event.current;
 		
 		if (_event.isMouse)
 		{
-			// A press decides between UI and scene only in FAR or NULL; once near, NearContrl does
+			// A press decides between UI and scene only in FAR or NULL; once near, NearControl does
 			// its own check.
 			if(cameraState != CAMERASTATE.FARING && cameraState != CAMERASTATE.NEAR && cameraState != CAMERASTATE.NEARING)
 			{
@@ -415,7 +415,7 @@ public class CameraOrbit : MonoBehaviour
 	/// <summary>
 	/// 鼠标鼠标按动乊后相机拉近乊后的控制
 	/// </summary>
-	void NearContrl(float increment)
+	void NearControl(float increment)
 	{
 		WindowsNearCheck();
 		MobileNearCheck();
@@ -423,22 +423,22 @@ public class CameraOrbit : MonoBehaviour
 		if(CurNear == NearState.UI)
 			return;
 		curHuman.transform.Rotate (-Vector3.up*_incrementX,Space.World);
-		if (dragDic == DRAGDICRECT.DOWN)
+		if (dragDirect == DRAGDIRECT.DOWN)
 		{
 			// The lower bound lies 0.8 of the offset below xiashengPos, e.g. 0.5*0.8 = 0.4.
 			// Crossing a bound skips the move. Apply resets the direction from the drag sign each
 			// frame, so the camera holds until the drag reverses.
 			if(sceneCamera.transform.position.y < xiashengPos.y-xiashengOffHeight*0.8f)
 			{
-				dragDic = DRAGDICRECT.UP;
+				dragDirect = DRAGDIRECT.UP;
 				return;
 			}
 		}
-		if (dragDic == DRAGDICRECT.UP)
+		if (dragDirect == DRAGDIRECT.UP)
 		{
 			if(sceneCamera.transform.position.y > headPos.y)
 			{
-				dragDic = DRAGDICRECT.DOWN;
+				dragDirect = DRAGDIRECT.DOWN;
 				return;
 			}
 		}
