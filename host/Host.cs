@@ -195,7 +195,7 @@ public static class Host
 		HumanBodySize size = HumanUserControlInfo.bodyDefaultPosValue[part];
 		set.curVlaue = size.defaultValue;
 		set.minVlaue = size.defaultValue * size.minScaleValue;
-		set.maxVlaue = size.defaultValue * size.maxScaleVlaue;
+		set.maxVlaue = size.defaultValue * size.maxScaleValue;
 	}
 
 	static void BuildRunway()

@@ -4,5 +4,5 @@
 public class HumanBodySize {
 	public float defaultValue;
 	public float minScaleValue;
-	public float maxScaleVlaue;
+	public float maxScaleValue;
 }

@@ -13,7 +13,7 @@ public class HumanHip : MonoBehaviour {
 	/// </summary>
 	public Dictionary<string, Transform> hipBoneDic;
 	//骨骼读取时的缩放值
-	public Dictionary<Transform, Vector3> hipScaleVlaue;
+	public Dictionary<Transform, Vector3> hipScaleValue;
 
 	//身体部位名称 -> 该部位缩放的骨骼名称
 	static Dictionary<string, string[]> bodyBonesName = new Dictionary<string, string[]>(){
@@ -39,11 +39,11 @@ public class HumanHip : MonoBehaviour {
 	/// </summary>
 	public void ReSetBody(){
 		hipBoneDic = new Dictionary<string, Transform>();
-		hipScaleVlaue = new Dictionary<Transform, Vector3>();
+		hipScaleValue = new Dictionary<Transform, Vector3>();
 		Transform[] tranArr = GetComponentsInChildren<Transform>();
 		for(int i = 0; i < tranArr.Length; i++){
 			Transform t = tranArr[i];
-			hipScaleVlaue.Add(t, t.localScale);
+			hipScaleValue.Add(t, t.localScale);
 			if(!hipBoneDic.ContainsKey(t.name)){
 				hipBoneDic.Add(t.name, t);
 			}

@@ -26,16 +26,16 @@ public static class HumanUserControlInfo {
 	static HumanUserControlInfo(){
 		// One entry for each slider row. The scale bounds fit ModelManage's offsets for the part, so that a
 		// slider at its default value gives the figure its own scale.
-		bodyDefaultPosValue.Add("shengao", new HumanBodySize(){defaultValue = 160, minScaleValue = 0.8f, maxScaleVlaue = 1.2f});
-		bodyDefaultPosValue.Add("yaowei", new HumanBodySize(){defaultValue = 68, minScaleValue = 0.8f, maxScaleVlaue = 1.2f});
-		bodyDefaultPosValue.Add("xiongwei", new HumanBodySize(){defaultValue = 86, minScaleValue = 1.0f, maxScaleVlaue = 1.2f});
-		bodyDefaultPosValue.Add("tunwei", new HumanBodySize(){defaultValue = 90, minScaleValue = 0.8f, maxScaleVlaue = 1.16f});
-		bodyDefaultPosValue.Add("jiankuan", new HumanBodySize(){defaultValue = 38, minScaleValue = 0.8f, maxScaleVlaue = 1.54f});
-		bodyDefaultPosValue.Add("tuichang", new HumanBodySize(){defaultValue = 95, minScaleValue = 0.9f, maxScaleVlaue = 1.3f});
-		bodyDefaultPosValue.Add("bichang", new HumanBodySize(){defaultValue = 55, minScaleValue = 0.9f, maxScaleVlaue = 1.6f});
-		bodyDefaultPosValue.Add("datui", new HumanBodySize(){defaultValue = 50, minScaleValue = 1.0f, maxScaleVlaue = 1.2f});
-		bodyDefaultPosValue.Add("xiaotui", new HumanBodySize(){defaultValue = 34, minScaleValue = 0.8f, maxScaleVlaue = 1.2f});
-		bodyDefaultPosValue.Add("tixing", new HumanBodySize(){defaultValue = 60, minScaleValue = 0.8f, maxScaleVlaue = 1.2f});
+		bodyDefaultPosValue.Add("shengao", new HumanBodySize(){defaultValue = 160, minScaleValue = 0.8f, maxScaleValue = 1.2f});
+		bodyDefaultPosValue.Add("yaowei", new HumanBodySize(){defaultValue = 68, minScaleValue = 0.8f, maxScaleValue = 1.2f});
+		bodyDefaultPosValue.Add("xiongwei", new HumanBodySize(){defaultValue = 86, minScaleValue = 1.0f, maxScaleValue = 1.2f});
+		bodyDefaultPosValue.Add("tunwei", new HumanBodySize(){defaultValue = 90, minScaleValue = 0.8f, maxScaleValue = 1.16f});
+		bodyDefaultPosValue.Add("jiankuan", new HumanBodySize(){defaultValue = 38, minScaleValue = 0.8f, maxScaleValue = 1.54f});
+		bodyDefaultPosValue.Add("tuichang", new HumanBodySize(){defaultValue = 95, minScaleValue = 0.9f, maxScaleValue = 1.3f});
+		bodyDefaultPosValue.Add("bichang", new HumanBodySize(){defaultValue = 55, minScaleValue = 0.9f, maxScaleValue = 1.6f});
+		bodyDefaultPosValue.Add("datui", new HumanBodySize(){defaultValue = 50, minScaleValue = 1.0f, maxScaleValue = 1.2f});
+		bodyDefaultPosValue.Add("xiaotui", new HumanBodySize(){defaultValue = 34, minScaleValue = 0.8f, maxScaleValue = 1.2f});
+		bodyDefaultPosValue.Add("tixing", new HumanBodySize(){defaultValue = 60, minScaleValue = 0.8f, maxScaleValue = 1.2f});
 	}
 
 	/// <summary>

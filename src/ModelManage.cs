@@ -133,10 +133,10 @@ public class ModelManage : MonoBehaviour {
 		if(null == uislider){
 			return;
 		}
-		ChackBodyPos(uibslider, uislider.value);
+		CheckBodyPos(uibslider, uislider.value);
 	}
 	//检查身形部位
-	private void ChackBodyPos(UISetBodySlider uibslider,float _value){
+	private void CheckBodyPos(UISetBodySlider uibslider,float _value){
 		// Dispatch is by the slider's parent object name, so renaming a slider's parent silently
 		// disables it through the default case.
 		switch (uibslider.transform.parent.name) {
@@ -176,42 +176,42 @@ public class ModelManage : MonoBehaviour {
 	}
 	//身高
 	private void shenggao(UISetBodySlider uibslider,float _value){
-		ChangeBodyByPostionName(uibslider, _value);
+		ChangeBodyByPositionName(uibslider, _value);
 	}
 	//腰围
 	private void yaowei(UISetBodySlider uibslider,float _value){
-		ChangeBodyByPostionName(uibslider, _value);
+		ChangeBodyByPositionName(uibslider, _value);
 	}
 	//胸围
 	private void xiongwei(UISetBodySlider uibslider,float _value){
-		ChangeBodyByPostionName(uibslider, _value);
+		ChangeBodyByPositionName(uibslider, _value);
 	}
 	private void tunwei(UISetBodySlider uibslider,float _value){
-		ChangeBodyByPostionName(uibslider, _value);
+		ChangeBodyByPositionName(uibslider, _value);
 	}
 
 	private void jiankuan(UISetBodySlider uibslider,float _value){
-		ChangeBodyByPostionName(uibslider, _value);
+		ChangeBodyByPositionName(uibslider, _value);
 	}
 	//腿长
 	private void tuichang(UISetBodySlider uibslider,float _value){
-		ChangeBodyByPostionName(uibslider, _value);
+		ChangeBodyByPositionName(uibslider, _value);
 	}
 	//鞭长
 	private void bichang(UISetBodySlider uibslider,float _value){
-		ChangeBodyByPostionName(uibslider, _value);
+		ChangeBodyByPositionName(uibslider, _value);
 	}
 	//大腿
 	private void datui(UISetBodySlider uibslider,float _value){
-		ChangeBodyByPostionName(uibslider, _value);
+		ChangeBodyByPositionName(uibslider, _value);
 	}
 	//小腿
 	private void xiaotui(UISetBodySlider uibslider,float _value){
-		ChangeBodyByPostionName(uibslider, _value);
+		ChangeBodyByPositionName(uibslider, _value);
 	}
 
 	private void tixing(UISetBodySlider uibslider,float _value){
-		ChangeBodyByPostionName(uibslider, _value);
+		ChangeBodyByPositionName(uibslider, _value);
 	}
 
 	/// <summary>
@@ -219,15 +219,15 @@ public class ModelManage : MonoBehaviour {
 	/// </summary>
 	/// <param name="uibslider">身体对象</param>
 	/// <param name="_value">滑动条值</param>
-	private void ChangeBodyByPostionName(UISetBodySlider uibslider,float _value){
+	private void ChangeBodyByPositionName(UISetBodySlider uibslider,float _value){
 
-		string postionName = uibslider.gameObject.transform.parent.name;
+		string positionName = uibslider.gameObject.transform.parent.name;
 		// A part with no recorded bones is logged and left as it is.
-		if (!HumanUserControlInfo.recordBonePos.ContainsKey (postionName)) {
-			Debug.LogError(postionName+"不存在");
+		if (!HumanUserControlInfo.recordBonePos.ContainsKey (positionName)) {
+			Debug.LogError(positionName+"不存在");
 			return;
 		}
-		var tempList = HumanUserControlInfo.recordBonePos [postionName];
+		var tempList = HumanUserControlInfo.recordBonePos [positionName];
 		if (tempList.Count == 0) {
 			Debug.LogError ("字典为空或者未找到键值" + uibslider.transform.parent.name);
 		}
@@ -235,7 +235,7 @@ public class ModelManage : MonoBehaviour {
 			Transform t = tempList [i];
 			// Scales are always computed from the stored base scale, never from the current one,
 			// so repeated slider moves do not compound.
-			Vector3 endVec3 = HumanHip.instance.hipScaleVlaue [t];
+			Vector3 endVec3 = HumanHip.instance.hipScaleValue [t];
 			t.localScale = ChangeBodyScaleByPos (endVec3,uibslider.transform.parent.name,scaleValue (uibslider, _value));
 		}
 	}
@@ -301,8 +301,8 @@ public class ModelManage : MonoBehaviour {
 			return;
 		}
 		// Label shows the scale times the slider's curVlaue, one decimal.
-		float changeLubel = _value * uibslider.curVlaue;
-		bodyLabel.text = changeLubel.ToString ("0.0");
+		float labelValue = _value * uibslider.curVlaue;
+		bodyLabel.text = labelValue.ToString ("0.0");
 	}
 
 	/// <summary>
@@ -414,7 +414,7 @@ public class ModelManage : MonoBehaviour {
 		}
 		for (int i = 0; i < tempList.Count; i++) {
 			Transform t = tempList [i];
-			Vector3 endVec3 = HumanHip.instance.hipScaleVlaue [t];
+			Vector3 endVec3 = HumanHip.instance.hipScaleValue [t];
 			t.localScale = CalBodyPosScaleValue(endVec3,bodyPosName,BodyscaleValue (bodyPosName, bodyPosValue));
 		}
 	}
@@ -467,24 +467,24 @@ public class ModelManage : MonoBehaviour {
 		// Normalises the scale to a 0-100 slider percentage; e.g. scale 1.1 with min 0.9 and max
 		// 1.3 gives 50.
 		tempValue -= hbs.minScaleValue;
-		tempValue /= (hbs.maxScaleVlaue - hbs.minScaleValue);
+		tempValue /= (hbs.maxScaleValue - hbs.minScaleValue);
 		tempValue *= 100f;
 		return tempValue;
 	}
 
 	public void ClearClothCount(){
-		string style = null;
+		string goodsIds = null;
 		foreach(KeyValuePair<string,GameObject> obj in SendScript.clothType.clothObjByStyle){	
 			UIPictureInfo info = obj.Value.GetComponent<UIPictureInfo>();
-			// Builds "id1,id2," then the trailing comma is cut below; style stays null when there
+			// Builds "id1,id2," then the trailing comma is cut below; goodsIds stays null when there
 			// are no clothes, so nothing is sent.
-			style = style + info.goods_id + ",";
+			goodsIds = goodsIds + info.goods_id + ",";
 			GameObject.DestroyImmediate (obj.Value);
 		}
-		if(style != null){
-			style = style.Substring(0,style.Length - 1);
-			Debug.Log(style);
-			SendScript.CurClothState (2,-10,null,style);//清空商品
+		if(goodsIds != null){
+			goodsIds = goodsIds.Substring(0,goodsIds.Length - 1);
+			Debug.Log(goodsIds);
+			SendScript.CurClothState (2,-10,null,goodsIds);//清空商品
 		}
 		SendScript.clothType.clothObjByStyle.Clear ();
 		// Destroyed objects were already removed from clothObjByStyle in the line above; both
