@@ -13,7 +13,7 @@ public static class HumanUserControlInfo {
 	public static bool isRequit;
 	//穿戴服装的数量
 	public static int clothCount;
-	public static UILabel clothCountLabl;
+	public static UILabel clothCountLabel;
 	//当前列表的缩略图信息
 	public static List<ClothModelMapPicInfo> clothInfo = new List<ClothModelMapPicInfo>();
 	//身体部位名称 -> 该部位缩放的骨骼

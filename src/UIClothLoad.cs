@@ -24,7 +24,7 @@ public class UIClothLoad : MonoBehaviour {
 
 	private static GameObject ngui_grid;
 	private static UIGrid ngui_ui_grid;
-	private JsonData jsonDates;
+	private JsonData jsonData;
 	/// <summary>
 	/// 重新布局
 	/// </summary>

@@ -27,7 +27,7 @@ public class UIManager : MonoBehaviour
     //选择衣服类型按钮面板
     public static GameObject loadClothsUI = null;
     //加载类型按住下时的状态
-    public static string cothTypeBtn = null;
+    public static string clothTypeBtn = null;
     //加载类型上次状态
     public static string lastClothType = null;
     /// <summary>
@@ -57,7 +57,7 @@ public class UIManager : MonoBehaviour
     /// Shared by parsing and saving: AnalysisBodyInfo keeps the parsed input here, and
     /// SaveBodyParam replaces it with a fresh object to build the output.
     /// </summary>
-    private static JsonData jsonDate = null;
+    private static JsonData jsonData = null;
 
 
     /// <summary>
@@ -99,9 +99,9 @@ public class UIManager : MonoBehaviour
     }
     private void InitDic()
     {
-        cothTypeBtn = null;
+        clothTypeBtn = null;
         lastClothType = null;
-        UserClothsInfo.colthSizeDic();
+        UserClothsInfo.clothSizeDic();
         // These dictionaries are static and survive scene reloads, so they must be cleared here or
         // re-adding the same keys would throw.
         uiStateHash.Clear();
@@ -221,7 +221,7 @@ public class UIManager : MonoBehaviour
         }
         // Sets the slider position from a raw measurement. The UIBodySlider is reset afterwards so
         // the model follows the new position.
-        uiset.InitVlua(_value);
+        uiset.InitValue(_value);
         uibody = slider.GetComponent<UIBodySlider>();
         if (null == uibody)
         {
@@ -237,12 +237,12 @@ public class UIManager : MonoBehaviour
     /// </summary>
     private static void SaveBodyParam()
     {
-        jsonDate = new JsonData();
+        jsonData = new JsonData();
         foreach (KeyValuePair<string, Transform> kvp in bodyPosDic)
         {
             SaveBodyParam(kvp.Value);
         }
-        string bodyParam = JsonMapper.ToJson(jsonDate);
+        string bodyParam = JsonMapper.ToJson(jsonData);
         SendScript.SubmitBodyInfo(bodyParam);
     }
     private static void SaveBodyParam(Transform tran)
@@ -271,7 +271,7 @@ public class UIManager : MonoBehaviour
             change = uiset.curVlaue.ToString();
         }
         // The row name becomes the JSON key, so row names must match what the page expects.
-        jsonDate[curTran.name] = change;
+        jsonData[curTran.name] = change;
 
     }
 
@@ -478,7 +478,7 @@ public class UIManager : MonoBehaviour
         }
         AnalysisBodyInfo(strInfo);
         ShowUserInfo();
-        SetBodyVlaue();
+        SetBodyValue();
     }
     public static void RecieveBodyInfo()
     {
@@ -490,7 +490,7 @@ public class UIManager : MonoBehaviour
         }
         AnalysisBodyInfo(strInfo);
         ShowUserInfo();
-        SetBodyVlaue();
+        SetBodyValue();
     }
     public static void AnalysisBodyInfo(string strInfo)
     {
@@ -514,22 +514,22 @@ public class UIManager : MonoBehaviour
         bodyInfoDic = new Dictionary<string, string>();
         // Every field read below must be present in the JSON, or the indexer throws. Field names
         // are mapped to the short keys that slider rows use.
-        jsonDate = JsonMapper.ToObject(strInfo);
-        bodyInfoDic.Add("mod_id", jsonDate["mod_id"].ToString());
-        bodyInfoDic.Add("u_id", jsonDate["u_id"].ToString());
-        bodyInfoDic.Add("u_sex", jsonDate["u_sex"].ToString());
-        bodyInfoDic.Add("mod_size", jsonDate["mod_size"].ToString());
-        bodyInfoDic.Add("shengao", jsonDate["mod_height"].ToString());
-        bodyInfoDic.Add("yaowei", jsonDate["mod_waist"].ToString());
-        bodyInfoDic.Add("xiongwei", jsonDate["mod_bust"].ToString());
-        bodyInfoDic.Add("tunwei", jsonDate["mod_hip"].ToString());
-        bodyInfoDic.Add("tizhong", jsonDate["mod_weight"].ToString());
-        bodyInfoDic.Add("jiankuan", jsonDate["mod_shoulder"].ToString());
-        bodyInfoDic.Add("bichang", jsonDate["arm_len"].ToString());
-        bodyInfoDic.Add("datui", jsonDate["mod_thigh"].ToString());
-        bodyInfoDic.Add("tuichang", jsonDate["leg_len"].ToString());
+        jsonData = JsonMapper.ToObject(strInfo);
+        bodyInfoDic.Add("mod_id", jsonData["mod_id"].ToString());
+        bodyInfoDic.Add("u_id", jsonData["u_id"].ToString());
+        bodyInfoDic.Add("u_sex", jsonData["u_sex"].ToString());
+        bodyInfoDic.Add("mod_size", jsonData["mod_size"].ToString());
+        bodyInfoDic.Add("shengao", jsonData["mod_height"].ToString());
+        bodyInfoDic.Add("yaowei", jsonData["mod_waist"].ToString());
+        bodyInfoDic.Add("xiongwei", jsonData["mod_bust"].ToString());
+        bodyInfoDic.Add("tunwei", jsonData["mod_hip"].ToString());
+        bodyInfoDic.Add("tizhong", jsonData["mod_weight"].ToString());
+        bodyInfoDic.Add("jiankuan", jsonData["mod_shoulder"].ToString());
+        bodyInfoDic.Add("bichang", jsonData["arm_len"].ToString());
+        bodyInfoDic.Add("datui", jsonData["mod_thigh"].ToString());
+        bodyInfoDic.Add("tuichang", jsonData["leg_len"].ToString());
     }
-    public static void SetBodyVlaue()
+    public static void SetBodyValue()
     {
         foreach (KeyValuePair<string, string> kvp in bodyInfoDic)
         {
@@ -582,7 +582,7 @@ public class UIManager : MonoBehaviour
         }
         return false;
     }
-    public static bool IsClickSenec()
+    public static bool IsClickScene()
     {
         if ((CameraOrbit.curControl == CameraOrbit.CONTROL.SCENE)
             && (CameraOrbit.curMouse == CameraOrbit.CONTROLMOUSE.ONE))
@@ -603,7 +603,7 @@ public class UIManager : MonoBehaviour
         {
             HumanUserControlInfo.clothCount = 0;
         }
-        HumanUserControlInfo.clothCountLabl.text = HumanUserControlInfo.clothCount.ToString();
+        HumanUserControlInfo.clothCountLabel.text = HumanUserControlInfo.clothCount.ToString();
     }
     public static void ClearClothCount()
     {
@@ -620,14 +620,14 @@ public class UIManager : MonoBehaviour
     }
     public static void ResetUIClothCount()
     {
-        HumanUserControlInfo.clothCountLabl.text = HumanUserControlInfo.clothCount.ToString();
+        HumanUserControlInfo.clothCountLabel.text = HumanUserControlInfo.clothCount.ToString();
     }
     private static void ZeroUIClothCount()
     {
         HumanUserControlInfo.clothCount = 0;
-        HumanUserControlInfo.clothCountLabl.text = HumanUserControlInfo.clothCount.ToString();
+        HumanUserControlInfo.clothCountLabel.text = HumanUserControlInfo.clothCount.ToString();
     }
-    public static void AddbodyPosDic(string key, Transform tran)
+    public static void AddBodyPosDic(string key, Transform tran)
     {
         // Throws ArgumentException on a duplicate key, so two slider rows must not share a parent
         // name.

@@ -49,12 +49,12 @@ public class UISetBodySlider : MonoBehaviour
         uil.text = curVlaue.ToString();
         // Registers the parent row under its own name. This Awake must run after UIManager.Awake
         // clears bodyPosDic.
-        UIManager.AddbodyPosDic(transform.parent.name, transform.parent);
+        UIManager.AddBodyPosDic(transform.parent.name, transform.parent);
         ChangeCurValue();
 
     }
 
-    public void InitVlua()
+    public void InitValue()
     {
         curVlaue = initCur;
         uislider.value = sliderValue(minVlaue, maxVlaue, curVlaue);
@@ -64,7 +64,7 @@ public class UISetBodySlider : MonoBehaviour
     /// <summary>
     /// 显示初始化参数，不需要计算UISlider的value值
     /// </summary>
-    public void InitVlua(float _value)
+    public void InitValue(float _value)
     {
         if (_value == -1)
         {
@@ -92,7 +92,7 @@ public class UISetBodySlider : MonoBehaviour
     }
     /// <summary>
     /// The min, max and curValue parameters are ignored and the fields are used instead. scaleMin
-    /// and scaleMax are set here as a side effect, and InitVlua(float) relies on them.
+    /// and scaleMax are set here as a side effect, and InitValue(float) relies on them.
     /// </summary>
     float sliderValue(float min, float max, float curValue)
     {

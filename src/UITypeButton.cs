@@ -45,7 +45,7 @@ public class UITypeButton : MonoBehaviour
             {
                 // The "liulan" button must have a "Labelcount" child, which becomes the shared
                 // cloth-count label.
-                HumanUserControlInfo.clothCountLabl = tr.Find("Labelcount").GetComponent<UILabel>();
+                HumanUserControlInfo.clothCountLabel = tr.Find("Labelcount").GetComponent<UILabel>();
             }
             UIEventListener.Get(tr.gameObject).onClick = UIFunc;
         }

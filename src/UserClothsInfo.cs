@@ -9,9 +9,9 @@ public class UserClothsInfo : MonoBehaviour {
 
 	//	计算平板服装号型
 	//	height:高
-	//	wight:体重
+	//	weight:体重
 	//	ci:服装类型
-	public static string calSize(double height, double wight, int ci)
+	public static string calSize(double height, double weight, int ci)
 	{
 		string clothSize = string.Empty;
 		string[] sizeArray = null;  							//数组用于加载比对数据
@@ -96,8 +96,8 @@ public class UserClothsInfo : MonoBehaviour {
 		// Integer division drops any trailing entries that do not fill a row of five.
 		for(int i = 0; i < sizeArray.Length / 5; i++)
 		{
-			if(wight >= double.Parse(sizeArray[5 * i + 1]) &&
-			   wight <= double.Parse(sizeArray[5 * i + 2]) &&
+			if(weight >= double.Parse(sizeArray[5 * i + 1]) &&
+			   weight <= double.Parse(sizeArray[5 * i + 2]) &&
 			   height >= double.Parse(sizeArray[5 * i + 3]) &&
 			   height <= double.Parse(sizeArray[5 * i + 4]))
 			{
@@ -229,8 +229,8 @@ public class UserClothsInfo : MonoBehaviour {
 	/// </summary>
 	/// <returns><c>string</c>, size string .</returns>
 	/// <param name="height">height</param>
-	/// <param name="wight">wight</param>
-	public static string calSize(double height, double wight)
+	/// <param name="weight">weight</param>
+	public static string calSize(double height, double weight)
 	{
 		string strTemp = string.Empty;
 		if(height < 165)
@@ -264,7 +264,7 @@ public class UserClothsInfo : MonoBehaviour {
 	/// <summary>
 	/// 尺码对应中国情对于号型
 	/// </summary>
-	public static IDictionary<string, string> colthSizeDic()
+	public static IDictionary<string, string> clothSizeDic()
 	{
 		clothSize = new Dictionary<string, string>();
 		clothSize.Add("S", "160/84A");

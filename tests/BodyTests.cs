@@ -169,12 +169,12 @@ public class BodyTests
 	{
 		Run.Start();
 		UISetBodySlider waist = Run.Find("yaowei/Slider").GetComponent<UISetBodySlider>();
-		waist.InitVlua(74.8f);
+		waist.InitValue(74.8f);
 		Assert.Equal(0.75f, waist.uislider.value, 3);
 		Assert.Equal("74.8", waist.uil.text);
-		waist.InitVlua(68f * 0.8f);
+		waist.InitValue(68f * 0.8f);
 		Assert.Equal(0f, waist.uislider.value, 3);
-		waist.InitVlua(-1);
+		waist.InitValue(-1);
 		Assert.Equal(0.5f, waist.uislider.value, 3);
 		Assert.Equal("68", waist.uil.text);
 	}

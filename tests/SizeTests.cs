@@ -77,7 +77,7 @@ public class SizeTests
 		Assert.Equal("L", UserClothsInfo.calSize(172, 50));
 		Assert.Equal("XL", UserClothsInfo.calSize(180, 50));
 		Assert.Equal("", UserClothsInfo.calSize(222, 50));
-		Assert.Equal("180/100A", UserClothsInfo.colthSizeDic()["XXL"]);
+		Assert.Equal("180/100A", UserClothsInfo.clothSizeDic()["XXL"]);
 		Assert.Equal("标准身材", UserClothsInfo.Leixing("XL"));
 		Assert.Equal("39.7cm", UserClothsInfo.jiankuan);
 		Assert.Equal("80cm", UserClothsInfo.yaowei);
