@@ -45,11 +45,11 @@ public class DownLoadAssets : MonoBehaviour {
 	/// <summary>
 	/// 下载缩略图，显示后下载下一张，直到receivePicCount张
 	/// </summary>
-	public void GetTextrueObject(string url){
-		StartCoroutine(LoadTextrueObject(url));
+	public void GetTextureObject(string url){
+		StartCoroutine(LoadTextureObject(url));
 	}
 
-	IEnumerator LoadTextrueObject(string url){
+	IEnumerator LoadTextureObject(string url){
 		WWW www = new WWW(url);
 		yield return www;
 		UIClothLoad uiClothload = UIManager.uiClothload;

@@ -10,7 +10,7 @@ public class GetMobile : MonoBehaviour {
 
 	//开始T台表演
 	public void TShowEvent(){
-		GetModleTShow.instance.DoSomething(1);
+		GetModleTShow.instance.LoadLevel(1);
 	}
 
 	//保存要改变的身体部位名称，ModelManage.SetHumanBodyShape(value)改变该部位

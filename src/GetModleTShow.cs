@@ -13,7 +13,7 @@ public class GetModleTShow : MonoBehaviour {// Use this for initialization
 
 	public static GetModleTShow instance;
 	//退出的类型
-	public void DoSomething (int index) {
+	public void LoadLevel (int index) {
 		// Index 0 notifies the host that the show ended before loading scene 0.
 		if(index == 0){
 			SendScript.TShowGameOver ();

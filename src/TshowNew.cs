@@ -20,7 +20,7 @@ public class TshowNew : MonoBehaviour {
 		transform.rotation = Quaternion.identity;
 		anima = this.GetComponent<Animation> ();
 		//播放动画----首次弹框
-		SetPlayAnimatinon ();
+		SetPlayAnimation ();
 		//开始移动
 
 		this.ItweenPaths (needTimeMove);
@@ -46,7 +46,7 @@ public class TshowNew : MonoBehaviour {
 		// Removed before leaving so the path callback cannot fire again on the kept-alive
 		// humanObj.
 		DestroyImmediate(this.GetComponent<TshowNew>());
-		GetModleTShow.instance.DoSomething (0);
+		GetModleTShow.instance.LoadLevel (0);
 	}
 
 	void OnDrawGizmos(){
@@ -56,7 +56,7 @@ public class TshowNew : MonoBehaviour {
 	/// <summary>
 	/// 播放舞台动画
 	/// </summary>
-	void SetPlayAnimatinon(){
+	void SetPlayAnimation(){
 		HumanUserControlInfo._anim.PlayAnima(anima,2);
 	}
 }

@@ -116,6 +116,6 @@ public class UIClothLoad : MonoBehaviour {
 		}
 		ClothModelMapPicInfo info = HumanUserControlInfo.clothInfo [index];
 		string picurl = info.ui_url;
-		DownLoadAssets.instance.GetTextrueObject (picurl);
+		DownLoadAssets.instance.GetTextureObject (picurl);
 	}
 }

@@ -408,8 +408,8 @@ public class UIManager : MonoBehaviour
         }
     }
     /// <summary>
-    /// Removes every SkinnedCloth component under the model before asking GetModleTShow to change
-    /// the pose.
+    /// Removes every SkinnedCloth component under the model before asking GetModleTShow to load
+    /// the runway scene.
     /// </summary>
     private static void titai()
     {
@@ -418,10 +418,10 @@ public class UIManager : MonoBehaviour
         for (int i = 0; i < skis.Length; i++)
         {
             // Destroy takes effect at the end of the frame, so the components are still present
-            // during DoSomething.
+            // during LoadLevel.
             GameObject.Destroy(skis[i]);
         }
-        GetModleTShow.instance.DoSomething(1);
+        GetModleTShow.instance.LoadLevel(1);
 
     }
     public static void Tuo()
