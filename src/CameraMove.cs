@@ -5,7 +5,7 @@ public class CameraMove : MonoBehaviour {
 	public static CameraMove instance;
 	public Transform cameraPoint0;
 	public Transform cameraPoint1;
-	bool isAgen = true;
+	bool isAgain = true;
 	// Use this for initialization
 	void Start () {
 		instance = this;
@@ -22,9 +22,9 @@ public class CameraMove : MonoBehaviour {
 	
 	void OncompleteMove(){
 		// Only the first completion returns to CameraPoint0; later completions do nothing.
-		if(isAgen){
+		if(isAgain){
 			ItweenMoveTo(2.5f,cameraPoint0);
-			isAgen = false;
+			isAgain = false;
 		}
 	}
 }

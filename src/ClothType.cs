@@ -64,7 +64,7 @@ public class ClothType {
 			TakeOff(info.type);
 		}
 		if(info.type == goods_name.shtfType){
-			ModelManage.Instance.HeadModeMap(obj);
+			ModelManage.Instance.HeadModelMap(obj);
 		}else{
 			ModelManage.Instance.ClothModelMap(obj);
 		}

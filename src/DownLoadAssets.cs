@@ -30,7 +30,7 @@ public class DownLoadAssets : MonoBehaviour {
 		GameObject human = Instantiate(www.assetBundle.mainAsset) as GameObject;
 		human.name = HumanUserControlInfo.humanName;
 		HumanUserControlInfo.humanObj = human;
-		ModelManage.Instance.HumanModeMap(human);
+		ModelManage.Instance.HumanModelMap(human);
 		//相机获取人物骨骼，第一次加载后就可以拉近
 		CameraOrbit co = Object.FindObjectOfType<CameraOrbit>();
 		if(co != null){
@@ -53,7 +53,7 @@ public class DownLoadAssets : MonoBehaviour {
 		WWW www = new WWW(url);
 		yield return www;
 		UIClothLoad uiClothload = UIManager.uiClothload;
-		uiClothload.StartMathPicShowUI(www.texture, HumanUserControlInfo.clothInfo[uiClothload.curIndex]);
+		uiClothload.StartMatchPicShowUI(www.texture, HumanUserControlInfo.clothInfo[uiClothload.curIndex]);
 		uiClothload.curIndex++;
 		if(uiClothload.curIndex < UIManager.receivePicCount){
 			uiClothload.StartLoadPic(uiClothload.curIndex);

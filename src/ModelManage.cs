@@ -41,7 +41,7 @@ public class ModelManage : MonoBehaviour {
 	}
 
 	public void ClothModelMap(GameObject obj){
-		ClothMathAndMap (obj);
+		ClothMatchAndMap (obj);
 	}
 
 	/// <summary>
@@ -51,7 +51,7 @@ public class ModelManage : MonoBehaviour {
 		DownLoadAssets.instance.GetHumanModel (path);
 	}
 	//加载衣服骨骼--------处理模型内衣位置
-	public void ClothMathAndMap(GameObject clothObj){
+	public void ClothMatchAndMap(GameObject clothObj){
 		ClothHip clothHip = clothObj.GetComponent<ClothHip> ();
 		if (null == clothHip) {
 			clothHip = clothObj.AddComponent<ClothHip>();
@@ -62,7 +62,7 @@ public class ModelManage : MonoBehaviour {
 		clothObj.transform.parent = HumanHip.instance.gameObject.transform;
 		AddCutOutShader (clothObj);
 	}
-	public void HeadModeMap(GameObject obj)
+	public void HeadModelMap(GameObject obj)
 	{
 		obj.transform.parent = HumanHip.instance.gameObject.transform;
 		ClothHip clothHip = obj.GetComponent<ClothHip>();
@@ -72,7 +72,7 @@ public class ModelManage : MonoBehaviour {
 		AddCutOutShader (obj);
 	}
 	//加载身体骨骼
-	public void HumanModeMap(GameObject obj)
+	public void HumanModelMap(GameObject obj)
 	{
 		HumanHip scr =  obj.GetComponent<HumanHip>();
 		if(null == scr){
@@ -141,7 +141,7 @@ public class ModelManage : MonoBehaviour {
 		// disables it through the default case.
 		switch (uibslider.transform.parent.name) {
 			case "shengao":
-				shenggao(uibslider,_value);
+				shengao(uibslider,_value);
 			break;
 			case "yaowei":
 				yaowei(uibslider,_value);
@@ -175,7 +175,7 @@ public class ModelManage : MonoBehaviour {
 		}
 	}
 	//身高
-	private void shenggao(UISetBodySlider uibslider,float _value){
+	private void shengao(UISetBodySlider uibslider,float _value){
 		ChangeBodyByPositionName(uibslider, _value);
 	}
 	//腰围

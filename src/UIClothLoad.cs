@@ -68,11 +68,11 @@ public class UIClothLoad : MonoBehaviour {
 	/// <summary>
 	/// 在UIGrid上加载图片，并且设置大小
 	/// </summary>
-	public void StartMathPicShowUI(Texture _pic,string _name){
+	public void StartMatchPicShowUI(Texture _pic,string _name){
 		ReUIPosition(_pic,_name);
 	}
 
-	public void StartMathPicShowUI(Texture _pic,ClothModelMapPicInfo _info){
+	public void StartMatchPicShowUI(Texture _pic,ClothModelMapPicInfo _info){
 		ReUIPosition (_pic, _info);
 	}
 

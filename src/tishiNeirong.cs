@@ -57,7 +57,7 @@ public class tishiNeirong : MonoBehaviour {
 	void OnEnable()
 	{
 		kuMa 			= GameObject.Find("tieshi/qunku2").GetComponent<UILabel>();				//裤子尺码建议的尺码数值
-		kuiHao 			= GameObject.Find("tieshi/qunku1").GetComponent<UILabel>();				//裤子尺码建议的A
+		kuHao 			= GameObject.Find("tieshi/qunku1").GetComponent<UILabel>();				//裤子尺码建议的A
 		shenCai 		= GameObject.Find("tieshi/leixing").GetComponent<UILabel>(); 			//身材类型				
 		shangyiMa 		= GameObject.Find("tieshi/shangyi2").GetComponent<UILabel>(); 			//上衣尺码建议的数值
 		shangyiHao 		= GameObject.Find("tieshi/shangyi1").GetComponent<UILabel>(); 			//上衣尺码建议的A
@@ -66,7 +66,7 @@ public class tishiNeirong : MonoBehaviour {
 
 	//变量
 	UILabel kuMa;
-	UILabel kuiHao;
+	UILabel kuHao;
 	UILabel shenCai;
 	UILabel shangyiMa;
 	UILabel shangyiHao;
@@ -291,13 +291,13 @@ public class tishiNeirong : MonoBehaviour {
 			if (155 <= shengaofloat && shengaofloat < 165)
 			{
 				kuMa.text = "S";
-				kuiHao.text = "155/64A";
+				kuHao.text = "155/64A";
 				S_KZ();
 			}
 			else if (165 <= shengaofloat && shengaofloat <= 175)
 			{
 				kuMa.text = "M";
-				kuiHao.text = "160/68A";
+				kuHao.text = "160/68A";
 				M_KZ();
 			}
 		}
@@ -306,13 +306,13 @@ public class tishiNeirong : MonoBehaviour {
 			if (155 <= shengaofloat && shengaofloat < 165)
 			{
 				kuMa.text = "XS";
-				kuiHao.text = "150";
+				kuHao.text = "150";
 				XS_KZ();
 			}
 			else if (165 <= shengaofloat && shengaofloat <= 175)
 			{
 				kuMa.text = "M";
-				kuiHao.text = "160/68A";
+				kuHao.text = "160/68A";
 				M_KZ();
 			}
 		}
@@ -321,32 +321,32 @@ public class tishiNeirong : MonoBehaviour {
 			if (155 <= shengaofloat && shengaofloat < 170)
 			{
 				kuMa.text = "M";
-				kuiHao.text = "160/68A";
+				kuHao.text = "160/68A";
 				M_KZ();
 			}
 			else if (170 <= shengaofloat && shengaofloat <= 175)
 			{
 				kuMa.text = "L";
-				kuiHao.text = "165/72A";
+				kuHao.text = "165/72A";
 				L_KZ();
 			}
 		}
 		else if(68 <= yaofloat && yaofloat < 72)
 		{
 			kuMa.text = "L";
-			kuiHao.text = "165/72A";
+			kuHao.text = "165/72A";
 			L_KZ();
 		}
 		else if(72 <= yaofloat && yaofloat < 76)
 		{
 			kuMa.text = "XL";
-			kuiHao.text = "170/76A";
+			kuHao.text = "170/76A";
 			XL_KZ();
 		}
 		else if (76 <= yaofloat)
 		{
 			kuMa.text ="XXL";
-			kuiHao.text = "175/80A";
+			kuHao.text = "175/80A";
 			XXL_KZ();
 		}
 
