@@ -21,7 +21,7 @@ public class UIManager : MonoBehaviour
     /// Maps a panel name to its GameObject. It is cleared in Awake before InitUI adds
     /// "ClothSizeInfo", because a second Add of the same key would throw.
     /// </summary>
-    public static System.Collections.Hashtable uiStateHash = new Hashtable();
+    public static Hashtable uiStateHash = new Hashtable();
     public static int receivePicCount = 0;
     public static bool isLoadedClothModel = false;
     //选择衣服类型按钮面板

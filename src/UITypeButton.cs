@@ -1,7 +1,6 @@
 using UnityEngine;
 public class UITypeButton : MonoBehaviour
 {
-    public UITypeButton() { }
     public void Awake()
     {
         // Throws if "FunctionPanel" is missing, because the null is only logged before
